@@ -189,8 +189,11 @@ namespace DaltaNex
                     // Just locate the (possibly new) index 
                     fsdCurrentConnectionIndex = fsdConnectionList.IndexOf(fsdCurrentConnection);
                 }
+                // An accept is still pending unless the list was full, so only then is one started.
+                ProxyStatus previousStatus = proxyStatus;
                 proxyStatus = getProxyStatus();
-                manageProxyFactory(proxyStatus);
+                if (previousStatus == ProxyStatus.FULL)
+                    manageProxyFactory(proxyStatus);
             }
         }
 

@@ -100,6 +100,10 @@ namespace DaltaNex
                 remoteTcpClient.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.KeepAlive, false);
                 upstreamProxy = new FSDProxyUpstream(this, iProxyId, localTcpClient, remoteTcpClient, strRemoteEncoding);
                 downstreamProxy = new FSDProxyDownstream(this, iProxyId, localTcpClient, remoteTcpClient, strRemoteEncoding);
+                // Each thread may hand a line to the other direction through sendBack, so neither
+                // starts until both exist.
+                upstreamProxy.setupComplete.Set();
+                downstreamProxy.setupComplete.Set();
 
                 // Post-increment, so the first connection is named "0" and the next one gets "1".
                 name = iProxyId++.ToString();

@@ -24,10 +24,6 @@ namespace DaltaNex
             txStream = localClient.GetStream();
             rxClient = remoteClient;
             txClient = localClient;
-
-            // Signals the base class that the streams are assigned; it must come after all four
-            // fields are set.
-            setupComplete.Set();
         }
     }
 
@@ -48,8 +44,6 @@ namespace DaltaNex
             txStream = remoteClient.GetStream();
             rxClient = localClient;
             txClient = remoteClient;
-
-            setupComplete.Set();
         }
     }
 

@@ -31,9 +31,9 @@ namespace DaltaNex
         protected NetworkStream txStream;
         /// <summary>
         /// The thread is started in this constructor before rxClient and the streams are assigned
-        /// here, so it blocks on this event until the event is set.
+        /// here, so it blocks on this event until FSDConnection sets it.
         /// </summary>
-        protected ManualResetEventSlim setupComplete;
+        protected internal ManualResetEventSlim setupComplete;
 
         protected string clientId = "";
         protected string callsign = "";
@@ -47,8 +47,8 @@ namespace DaltaNex
 
         public string RemoteClient
         {
-            // Gives the address of the local end of the receiving socket.
-            get { return ((IPEndPoint)rxClient.Client.LocalEndPoint).Address.ToString(); }
+            // Gives the address of the remote end of the receiving socket.
+            get { return ((IPEndPoint)rxClient.Client.RemoteEndPoint).Address.ToString(); }
         }
 
         public string Id
