@@ -87,7 +87,13 @@ namespace DaltaNex.Tests
 
                 harness.Start(5);
                 Assert.Equal(newPort, harness.Proxy.DownstreamPort);
-                new System.Net.Sockets.TcpClient("127.0.0.1", newPort).Close();
+                System.Net.Sockets.TcpClient client = new System.Net.Sockets.TcpClient("127.0.0.1", newPort);
+                Assert.True(Harness.Until(() => harness.Server.Pending()));
+                using (Link link = new Link(client, harness.Server.AcceptTcpClient()))
+                {
+                    link.ClientSends("PING");
+                    Assert.Equal("PING", link.ServerReads());
+                }
             }
             Properties.Settings.Default.Reset();
         }
