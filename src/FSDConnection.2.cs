@@ -100,10 +100,6 @@ namespace DaltaNex
                 remoteTcpClient.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.KeepAlive, false);
                 upstreamProxy = new FSDProxyUpstream(this, iProxyId, localTcpClient, remoteTcpClient, strRemoteEncoding);
                 downstreamProxy = new FSDProxyDownstream(this, iProxyId, localTcpClient, remoteTcpClient, strRemoteEncoding);
-                // Each thread may hand a line to the other direction through sendBack, so neither
-                // starts until both exist.
-                upstreamProxy.setupComplete.Set();
-                downstreamProxy.setupComplete.Set();
 
                 // Post-increment, so the first connection is named "0" and the next one gets "1".
                 name = iProxyId++.ToString();
@@ -118,6 +114,11 @@ namespace DaltaNex
                     // first thing the client can receive from the proxy.
                     downstreamProxy.Write(ProxyLog.Source.TO_CLIENT, strDI);
                 }
+
+                // Each thread may hand a line to the other direction through sendBack, so neither
+                // starts until both exist, and none is forwarded before the challenge.
+                upstreamProxy.setupComplete.Set();
+                downstreamProxy.setupComplete.Set();
 
                 // Create a timer that checks the upstream & downstream connections (every 250ms)
                 checkTimer = new Timer(connectionCheck, this, 250, 250);

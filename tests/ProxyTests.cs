@@ -128,13 +128,16 @@ namespace DaltaNex.Tests
                 GlobalVars.globalLoggingEnabled = GlobalVars.connectionLoggingEnabled = true;
                 using (Link link = harness.Connect("127.0.0.2"))
                 {
+                    ProxyLog log = harness.Proxy.ConnectionLogData;
+                    // A line reaches its peer just before the proxy logs it as sent.
                     link.ClientSends("UP");
                     Assert.Equal("UP", link.ServerReads());
+                    Assert.True(Harness.Until(() => log[(int)ProxyLog.Source.ALL].Count == 2));
                     link.ServerSends("DOWN");
                     Assert.Equal("DOWN", link.ClientReads());
+                    Assert.True(Harness.Until(() => log[(int)ProxyLog.Source.ALL].Count == 4));
 
                     Assert.Contains(harness.Proxy.GlobalLogData[(int)ProxyLog.Source.GLOBAL], item => item.Data.EndsWith("Connection accepted from 127.0.0.2"));
-                    ProxyLog log = harness.Proxy.ConnectionLogData;
                     Assert.Equal(new[] { ProxyLog.Source.FROM_CLIENT, ProxyLog.Source.TO_SERVER, ProxyLog.Source.FROM_SERVER, ProxyLog.Source.TO_CLIENT },
                                  log[(int)ProxyLog.Source.ALL].Select(item => item.Source).ToArray());
                     Assert.Equal(new[] { ProxyLog.Source.TO_SERVER, ProxyLog.Source.FROM_SERVER },
