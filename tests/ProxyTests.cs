@@ -128,6 +128,7 @@ namespace DaltaNex.Tests
                 GlobalVars.globalLoggingEnabled = GlobalVars.connectionLoggingEnabled = true;
                 using (Link link = harness.Connect("127.0.0.2"))
                 {
+                    Assert.True(Harness.Until(() => harness.Proxy.Connections == 1));
                     ProxyLog log = harness.Proxy.ConnectionLogData;
                     // A line reaches its peer just before the proxy logs it as sent.
                     link.ClientSends("UP");
