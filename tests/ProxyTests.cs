@@ -128,7 +128,7 @@ namespace DaltaNex.Tests
                 GlobalVars.globalLoggingEnabled = GlobalVars.connectionLoggingEnabled = true;
                 using (Link link = harness.Connect("127.0.0.2"))
                 {
-                    Assert.True(Harness.Until(() => harness.Proxy.Connections == 1));
+                    Assert.True(Harness.Until(() => harness.Proxy.CurrentConnectionIndex == 1));
                     ProxyLog log = harness.Proxy.ConnectionLogData;
                     // A line reaches its peer just before the proxy logs it as sent.
                     link.ClientSends("UP");
@@ -170,13 +170,11 @@ namespace DaltaNex.Tests
                 harness.Proxy.previousConnection();
 
                 links[2].Dispose();
-                Assert.True(Harness.Until(() => harness.Proxy.Connections == 2));
-                Assert.Equal(2, harness.Proxy.CurrentConnectionIndex);
+                Assert.True(Harness.Until(() => harness.Proxy.Connections == 2 && harness.Proxy.CurrentConnectionIndex == 2));
                 Assert.NotSame(third, harness.Proxy.FSDConnection);
 
                 links[0].Dispose();
-                Assert.True(Harness.Until(() => harness.Proxy.Connections == 1));
-                Assert.Equal(1, harness.Proxy.CurrentConnectionIndex);
+                Assert.True(Harness.Until(() => harness.Proxy.Connections == 1 && harness.Proxy.CurrentConnectionIndex == 1));
                 links[1].Dispose();
             }
         }
