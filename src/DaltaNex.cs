@@ -148,9 +148,9 @@ namespace DaltaNex
                 logData(fsdConnection.Name, "Connection rejected from " + fsdConnection.UpstreamClient);
                 fsdConnection.shutdown();
             }
-            // Runs after both branches, so a rejected connection never becomes current; a count of
-            // 1 here means the accepted one is the only entry.
-            if (fsdConnectionList.Count == 1)
+            // Runs after both branches; a rejected connection is not in the list, so only an
+            // accepted one that is the only entry becomes current.
+            if (fsdConnectionList.Count == 1 && fsdConnectionList[0] == fsdConnection)
             {
                 // Only connection, make it the current one
                 fsdCurrentConnection = fsdConnection;

@@ -20,6 +20,7 @@ namespace DaltaNex
     {
         Thread thread;
         Encoding enc;
+        Decoder decoder;
         /// <summary>
         /// Set by notifyClose from another thread and polled by the reader loop, hence volatile.
         /// </summary>
@@ -104,6 +105,8 @@ namespace DaltaNex
                     break;
             }
 
+            // One decoder for the whole stream keeps a character whose bytes span two reads.
+            decoder = enc.GetDecoder();
             setupComplete = new ManualResetEventSlim(false);
 
             name = iId.ToString();
@@ -115,15 +118,19 @@ namespace DaltaNex
         public void Write(ProxyLog.Source source, string str)
         {
             // Poll waits 1 µs. If the socket does not report writable, the line is silently
-            // dropped and not logged or counted.
-            if (isConnected(thread.Name, txrx.Tx, txClient))
+            // dropped and not logged or counted. Both threads of a connection write here (the
+            // other one through sendBack), so one line is written at a time.
+            lock (txStream)
             {
-                byte[] bytesToWrite = enc.GetBytes(str);
-                txStream.Write(bytesToWrite, 0, bytesToWrite.Length);
+                if (isConnected(thread.Name, txrx.Tx, txClient))
+                {
+                    byte[] bytesToWrite = enc.GetBytes(str);
+                    txStream.Write(bytesToWrite, 0, bytesToWrite.Length);
 
-                fsd.logData(source, thread.Name, str);
+                    fsd.logData(source, thread.Name, str);
 
-                txBytes += bytesToWrite.Length;
+                    txBytes += bytesToWrite.Length;
+                }
             }
         }
 
@@ -211,7 +218,8 @@ namespace DaltaNex
                         // The read is capped at the bytes already available, so it returns without
                         // blocking the loop.
                         int rxCount = rxStream.Read(bytes, 0, Math.Min(rxClient.Available, bytes.Length));
-                        string rxstring = enc.GetString(bytes, 0, rxCount);
+                        char[] chars = new char[decoder.GetCharCount(bytes, 0, rxCount)];
+                        string rxstring = new string(chars, 0, decoder.GetChars(bytes, 0, rxCount, chars, 0));
 
                         strBuilder.Append(rxstring);
                         

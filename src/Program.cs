@@ -180,9 +180,11 @@ namespace DaltaNex
                 }
                 else
                 {
-                    // test to see if we are not allowing multiple GUI instances
-                    Process[] pArray = Process.GetProcessesByName(
-                        Path.GetFileNameWithoutExtension(System.Reflection.Assembly.GetEntryAssembly().Location));
+                    // test to see if we are not allowing multiple GUI instances; an instance without a
+                    // window (the service or the console program) is no GUI instance
+                    Process[] pArray = Array.FindAll(Process.GetProcessesByName(
+                        Path.GetFileNameWithoutExtension(System.Reflection.Assembly.GetEntryAssembly().Location)),
+                        p => p.Id == Process.GetCurrentProcess().Id || p.MainWindowHandle != IntPtr.Zero);
                     if (!multiFlag && (pArray.Length > 1))
                     {
                         Process currentProcess = Process.GetCurrentProcess();
@@ -243,6 +245,7 @@ namespace DaltaNex
             MD5 md5 = System.Security.Cryptography.MD5.Create();
             byte[] inputBytes = System.Text.Encoding.ASCII.GetBytes(input);
             byte[] hash = md5.ComputeHash(inputBytes);
+            md5.Dispose();
 
             // step 2, convert byte array to hex string
             System.Text.StringBuilder sb = new System.Text.StringBuilder();

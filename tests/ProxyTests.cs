@@ -101,6 +101,22 @@ namespace DaltaNex.Tests
         }
 
         [Fact]
+        public void ARejectedConnectionNeverBecomesCurrent()
+        {
+            using (Harness harness = new Harness().Start(1))
+            using (Link link = harness.Connect())
+            {
+                Assert.True(Harness.Until(() => harness.Proxy.CurrentConnectionIndex == 1));
+                // Handed over as the accept callback hands one over, while the proxy is full.
+                harness.Proxy.notifyConnect(new FSDConnection(harness.Proxy, harness.Dial(), "127.0.0.1", harness.ServerPort, "ASCII"));
+
+                Assert.Equal(DaltaNex.ConnectionStatus.CONNECTED, harness.Proxy.UpstreamConnectionStatus);
+                harness.Proxy.previousConnection();
+                Assert.Equal(1, harness.Proxy.CurrentConnectionIndex);
+            }
+        }
+
+        [Fact]
         public void UnreachableServerDropsOnlyThatClient()
         {
             using (Harness harness = new Harness(serverUp: false).Start(5))
