@@ -37,9 +37,9 @@ namespace DaltaNex
                 bool askForHelp = false;
                 bool multiFlag = false;
 
-                bool? aBool1 = null;
-                bool? aBool2 = null;
-                bool? aBool3 = null;
+                bool? validUpstrPort = null;
+                bool? validUpstrEncoding = null;
+                bool? validLocalPort = null;
 
                 ushort newUpstrPort = 0;
                 ushort newLocalPort = 0;
@@ -80,17 +80,17 @@ namespace DaltaNex
                                 // Each nullable flag stays null when its option is absent, true
                                 // when valid and false when invalid, so an absent option neither
                                 // fails the check nor overwrites settings.
-                                aBool1 = UInt16.TryParse(arg.Substring(12), out newUpstrPort);
+                                validUpstrPort = UInt16.TryParse(arg.Substring(12), out newUpstrPort);
                             }
                             else if (arg.StartsWith("/encoding="))
                             {
                                 newUpstrEncoding = arg.Substring(10);
                                 // Only these exact names pass; the match is case sensitive.
-                                aBool2 = new List<string> { "ASCII", "UTF7", "UTF8", "GB18030", "Unicode", "UTF32" }.Contains(newUpstrEncoding);
+                                validUpstrEncoding = new List<string> { "ASCII", "UTF7", "UTF8", "GB18030", "Unicode", "UTF32" }.Contains(newUpstrEncoding);
                             }
                             else if (arg.StartsWith("/localport="))
                             {
-                                aBool3 = UInt16.TryParse(arg.Substring(11), out newLocalPort);
+                                validLocalPort = UInt16.TryParse(arg.Substring(11), out newLocalPort);
                             }
                             else
                             {
@@ -108,7 +108,7 @@ namespace DaltaNex
                 if (askForHelp ||
                     (dotNetServiceFlag && basicGuiFlag) ||
                     ((!startAsGui) && (multiFlag | advancedGuiFlag | interGuiFlag)) ||
-                    ((!aBool1.GetValueOrDefault(true)) || (!aBool2.GetValueOrDefault(true)) || (!aBool3.GetValueOrDefault(true)) || (newUpstrURL == String.Empty))
+                    ((!validUpstrPort.GetValueOrDefault(true)) || (!validUpstrEncoding.GetValueOrDefault(true)) || (!validLocalPort.GetValueOrDefault(true)) || (newUpstrURL == String.Empty))
                     )
                 {
                     askForHelp = true;
@@ -123,9 +123,9 @@ namespace DaltaNex
                     // Accepted options overwrite the in-memory settings only; nothing here saves
                     // them.
                     if (newUpstrURL != null) Properties.Settings.Default.UpstreamURL = newUpstrURL;
-                    if (aBool1.GetValueOrDefault(false)) Properties.Settings.Default.UpstreamPort = newUpstrPort;
-                    if (aBool3.GetValueOrDefault(false)) Properties.Settings.Default.LocalPort = newLocalPort;
-                    if (aBool2.GetValueOrDefault(false)) Properties.Settings.Default.UpstreamEncoding = newUpstrEncoding;
+                    if (validUpstrPort.GetValueOrDefault(false)) Properties.Settings.Default.UpstreamPort = newUpstrPort;
+                    if (validLocalPort.GetValueOrDefault(false)) Properties.Settings.Default.LocalPort = newLocalPort;
+                    if (validUpstrEncoding.GetValueOrDefault(false)) Properties.Settings.Default.UpstreamEncoding = newUpstrEncoding;
                 }
 
                 if (!startAsGui)
