@@ -7,7 +7,6 @@ using System.Net;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Threading;
-using System.Text;
 
 namespace DaltaNex
 {
@@ -110,7 +109,7 @@ namespace DaltaNex
             setupComplete = new ManualResetEventSlim(false);
 
             name = iId.ToString();
-            thread = new Thread(ThreadStartHander);
+            thread = new Thread(ThreadStartHandler);
             thread.Name = name;
             thread.Start();
         }
@@ -195,7 +194,7 @@ namespace DaltaNex
             }
         }
 
-        public void ThreadStartHander()
+        public void ThreadStartHandler()
         {
             string strName = thread.Name;
 
@@ -228,26 +227,26 @@ namespace DaltaNex
                         rxBytes += rxCount;
 
                         string strFullStream = strBuilder.ToString();
-                        int carriagereturn;
+                        int linefeed;
 
                         // A single read may deliver multiple PDUs for processing.  Split them up using the LF line terminator and process
                         // one at a time.
-                        while ((carriagereturn = strFullStream.IndexOf("\n")) >= 0)
+                        while ((linefeed = strFullStream.IndexOf("\n")) >= 0)
                         {
                             string strTx = null;
-                            string strTx2 = null;
+                            string strReply = null;
 
-                            string str = strFullStream.Substring(0, carriagereturn + 1);
-                            strBuilder.Remove(0, carriagereturn + 1);
+                            string str = strFullStream.Substring(0, linefeed + 1);
+                            strBuilder.Remove(0, linefeed + 1);
 
                             fsd.logData((this is FSDProxyDownstream) ? ProxyLog.Source.FROM_SERVER : ProxyLog.Source.FROM_CLIENT, thread.Name, str);
 
-                            string str2 = str.TrimEnd(new char[] { '\r', '\n' });
+                            string strTrimmed = str.TrimEnd(new char[] { '\r', '\n' });
                             // This keeps the line's own terminator ("\r\n" or "\n") so that
                             // rebuilt lines end the same way they arrived.
-                            string str3 = str.Substring(str2.Length, str.Length - str2.Length);
+                            string strTerminator = str.Substring(strTrimmed.Length, str.Length - strTrimmed.Length);
 
-                            string[] ariString = str2.Split(new char[] { ':' });
+                            string[] ariString = strTrimmed.Split(new char[] { ':' });
 
                             // Lines shorter than 3 characters, such as a bare "\r\n", leave strTx
                             // null and are never forwarded.
@@ -274,7 +273,7 @@ namespace DaltaNex
                                             else
                                                 strTx = str;
 
-                                            strTx2 = "#TMserver:" + callsign + ":Successfully connected to FSD server at " + fsd.URL + " through " + Program.AssemblyName() + " v" + Assembly.GetExecutingAssembly().GetName().Version.ToString() + str3;
+                                            strReply = "#TMserver:" + callsign + ":Successfully connected to FSD server at " + fsd.URL + " through " + Program.AssemblyName() + " v" + Assembly.GetExecutingAssembly().GetName().Version.ToString() + strTerminator;
                                             break;
                                         case ("#AA"):
                                             if ((Properties.Settings.Default.AAAPSyntax == Convert.ToInt32(DaltaNexSettings.FSDClientAAAPSyntax.VATSIM_TO_FSD)) && (this is FSDProxyUpstream))
@@ -286,7 +285,7 @@ namespace DaltaNex
                                                 ariString[6] = "9";
                                             }
 
-                                            strTx = String.Join(":", ariString) + str3;
+                                            strTx = String.Join(":", ariString) + strTerminator;
                                             break;
                                         case ("#AP"):
                                             if (Properties.Settings.Default.AAAPSyntax == Convert.ToInt32(DaltaNexSettings.FSDClientAAAPSyntax.VATSIM_TO_FSD))
@@ -306,7 +305,7 @@ namespace DaltaNex
                                                 }
                                             }
 
-                                            strTx = String.Join(":", ariString) + str3;
+                                            strTx = String.Join(":", ariString) + strTerminator;
                                             break;
                                         default:
                                             strTx = str;
@@ -325,11 +324,11 @@ namespace DaltaNex
                             if (strTx != null)
                                 Write((this is FSDProxyDownstream) ? ProxyLog.Source.TO_CLIENT : ProxyLog.Source.TO_SERVER, strTx);
                             // The greeting follows the forwarded ID line.
-                            if (strTx2 != null)
-                                fsd.sendBack(this, strTx2);
+                            if (strReply != null)
+                                fsd.sendBack(this, strReply);
 
                             strFullStream = strBuilder.ToString();
-                        } // while ((carriagereturn = strFullStream.IndexOf("\n")) >= 0)
+                        } // while ((linefeed = strFullStream.IndexOf("\n")) >= 0)
                     } // if (rxClient.Available > 0)
 
                     // Sleep a little so the proxy doesn't slurp up 100% CPU
