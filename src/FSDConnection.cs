@@ -108,8 +108,8 @@ namespace DaltaNex
                 {
                     // Random.Next is never negative, so the challenge token is plain hex, e.g. 255
                     // becomes "ff".
-                    int iThreshold = random.Next();
-                    string strDI = "$DISERVER:CLIENT:" + Properties.Settings.Default.DIChallengeText + ":" + string.Format("{0:x}", iThreshold) + "\r\n";
+                    int iChallenge = random.Next();
+                    string strDI = "$DISERVER:CLIENT:" + Properties.Settings.Default.DIChallengeText + ":" + string.Format("{0:x}", iChallenge) + "\r\n";
                     // The challenge goes to the client before the check timer starts, so it is the
                     // first thing the client can receive from the proxy.
                     downstreamProxy.Write(ProxyLog.Source.TO_CLIENT, strDI);
@@ -157,13 +157,13 @@ namespace DaltaNex
             if (fsdp is FSDProxyDownstream)
             {
                 // downstream > upstream
-                fsddest = upstreamProxy as FSDProxyStreamBase;
+                fsddest = upstreamProxy;
                 eSource = ProxyLog.Source.TO_SERVER;
             }
             else if (fsdp is FSDProxyUpstream)
             {
                 // upstream > downstream
-                fsddest = downstreamProxy as FSDProxyStreamBase;
+                fsddest = downstreamProxy;
                 eSource = ProxyLog.Source.TO_CLIENT;
             }
 
@@ -179,7 +179,7 @@ namespace DaltaNex
             try
             {
                 if (checkTimer != null)
-                    checkTimer.Change(-1, -1);
+                    checkTimer.Change(Timeout.Infinite, Timeout.Infinite);
 
                 if (upstreamProxy != null) upstreamProxy.notifyClose();
                 if (downstreamProxy != null) downstreamProxy.notifyClose();
@@ -210,9 +210,9 @@ namespace DaltaNex
             {
                 // TrimEnd with an empty array trims all trailing white space, so "$ID...\r\n" is
                 // logged without its CR/LF.
-                string str2 = str.TrimEnd(new char[] { });
+                string strTrimmed = str.TrimEnd(new char[] { });
 
-                log.Add(new LogItem(DateTime.Now, id, src, str2));
+                log.Add(new LogItem(DateTime.Now, id, src, strTrimmed));
             }
         }
 
