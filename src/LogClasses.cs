@@ -13,7 +13,7 @@ namespace DaltaNex
         /// Shared counter across all items; the increment isn't atomic, so items made on parallel
         /// threads may get the same Id.
         /// </summary>
-        private static int lid = 0;
+        private static int nextId = 0;
 
         private int id;
         public int Id
@@ -74,7 +74,7 @@ namespace DaltaNex
 
             this.data = dts + " | " + id_prefix + " | " + data;
             this.source = source;
-            this.id = lid++;
+            this.id = nextId++;
         }
     }
 
@@ -109,20 +109,20 @@ namespace DaltaNex
                     // Any other mask merges the four per-direction lists into a new list and sorts
                     // it by Id to restore arrival order. GLOBAL items are left out unless the mask
                     // is exactly GLOBAL or ALL.
-                    List<LogItem> lx = new List<LogItem>();
-                    IEnumerable<LogItem> rx = new List<LogItem>().AsEnumerable();
+                    List<LogItem> merged = new List<LogItem>();
+                    IEnumerable<LogItem> empty = new List<LogItem>().AsEnumerable();
 
-                    lx.AddRange(((filter & Convert.ToInt32(Source.FROM_CLIENT)) != 0) ?
-                                          fromClientLog.AsEnumerable() : rx);
-                    lx.AddRange(((filter & Convert.ToInt32(Source.TO_CLIENT)) != 0) ?
-                                          toClientLog.AsEnumerable() : rx);
-                    lx.AddRange(((filter & Convert.ToInt32(Source.FROM_SERVER)) != 0) ?
-                                          fromServerLog.AsEnumerable() : rx);
-                    lx.AddRange(((filter & Convert.ToInt32(Source.TO_SERVER)) != 0) ?
-                                          toServerLog.AsEnumerable() : rx);
+                    merged.AddRange(((filter & Convert.ToInt32(Source.FROM_CLIENT)) != 0) ?
+                                          fromClientLog.AsEnumerable() : empty);
+                    merged.AddRange(((filter & Convert.ToInt32(Source.TO_CLIENT)) != 0) ?
+                                          toClientLog.AsEnumerable() : empty);
+                    merged.AddRange(((filter & Convert.ToInt32(Source.FROM_SERVER)) != 0) ?
+                                          fromServerLog.AsEnumerable() : empty);
+                    merged.AddRange(((filter & Convert.ToInt32(Source.TO_SERVER)) != 0) ?
+                                          toServerLog.AsEnumerable() : empty);
 
-                    lx.Sort(CompareLogItem);
-                    list = lx;
+                    merged.Sort(CompareLogItem);
+                    list = merged;
                 }
 
                 return list;
