@@ -25,7 +25,7 @@ namespace DaltaNex
         private int remoteTCPPort;
         private int localTCPPort;
 
-        // Start / Stop proxyLog
+        // Start / Stop proxy
         public void startProxy(int maxConnections)
         {
             maximumConnections = maxConnections;
