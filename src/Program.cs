@@ -182,9 +182,10 @@ namespace DaltaNex
                 {
                     // test to see if we are not allowing multiple GUI instances; an instance without a
                     // window (the service or the console program) is no GUI instance
+                    int currentProcessId = Process.GetCurrentProcess().Id;
                     Process[] pArray = Array.FindAll(Process.GetProcessesByName(
                         Path.GetFileNameWithoutExtension(System.Reflection.Assembly.GetEntryAssembly().Location)),
-                        p => p.Id == Process.GetCurrentProcess().Id || p.MainWindowHandle != IntPtr.Zero);
+                        p => p.Id == currentProcessId || p.MainWindowHandle != IntPtr.Zero);
                     if (!multiFlag && (pArray.Length > 1))
                     {
                         Process currentProcess = Process.GetCurrentProcess();
